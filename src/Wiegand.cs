@@ -664,11 +664,9 @@ namespace Wiegand_Monitor {
                 case 32: index = 1; break;
                 default: break;
             }
-            // Stops while unit is still above unitlength, so units of that size keep their
-            // internal order. For example, length 32 with unit 4 swaps 16- and 8-bit halves only
-            // and never swaps the 4-bit nibbles themselves. This is not the byte reversal that
-            // Reverse(0, 32, 8) does.
-            for (unit = reverselength / 2; unit > unitlength; unit >>= 1) {
+            // Swaps down to units of unitlength, which keep their internal order. For example,
+            // length 32 with unit 4 reverses the order of the 8 nibbles.
+            for (unit = reverselength / 2; unit >= unitlength; unit >>= 1) {
                 maskbit = ((maskbit << unit) & ~mask[index]) | ((maskbit >> unit) & mask[index]);
                 index++;
             }
