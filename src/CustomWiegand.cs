@@ -987,7 +987,7 @@ namespace Wiegand_Monitor
             var cells = ruleString.ToArray<char>();
 
             // Position i from the left is bit bits-i-1. firstPosition is the highest '1' bit,
-            // lastPosition the string index of the last '1'.
+            // lastPosition the lowest.
             for (var i = 0; i < bits; i++)
             {
                 if (cells[i] == '1')
@@ -1000,7 +1000,7 @@ namespace Wiegand_Monitor
                         firstPosition = bits - i - 1;
                     }
 
-                    lastPosition = i;
+                    lastPosition = bits - i - 1;
                 }
                 else if (cells[i] != '0')
                 {
@@ -1044,8 +1044,6 @@ namespace Wiegand_Monitor
                     break;
 
                 case 'c': // bit checksum (half bytes)
-                    // Mixes the bit position firstPosition with the string index lastPosition. The
-                    // two agree only when both sides count in the same direction.
                     this.AddCheckSum(lastPosition, true, (firstPosition - lastPosition + 1) / 4, lowestbit, length);
                     break;
 
@@ -1054,7 +1052,7 @@ namespace Wiegand_Monitor
                     break;
 
                 case 'x': // bit XOR
-                    this.AddCheckXor(lastPosition, false, (firstPosition - lastPosition + 1) / 4, lowestbit, length);
+                    this.AddCheckXor(lastPosition, true, (firstPosition - lastPosition + 1) / 4, lowestbit, length);
                     break;
 
                 #endregion
@@ -1141,7 +1139,7 @@ namespace Wiegand_Monitor
                         firstPosition = bits - i - 1;
                     }
 
-                    lastPosition = i;
+                    lastPosition = bits - i - 1;
                 }
                 else if (cells[i] != '0')
                 {
@@ -1188,7 +1186,7 @@ namespace Wiegand_Monitor
                     break;
 
                 case 'x': // bit XOR
-                    return this.CheckXor(lastPosition, false, (firstPosition - lastPosition + 1) / 4, lowestbit, length);
+                    return this.CheckXor(lastPosition, true, (firstPosition - lastPosition + 1) / 4, lowestbit, length);
 
                 #endregion
 
