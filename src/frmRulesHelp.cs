@@ -31,7 +31,7 @@ namespace Wiegand_Monitor{
                 "",
                 "0   a bit the rule does not use (bits no rule uses stay unused)",
                 "",
-                "Field rules: one run of one letter, the rest 0.",
+                "Field rules: one run of one letter, the rest 0; one rule a field.",
                 "d D   ID (binary)",
                 "f F   facility code (binary)",
                 "s S   site code (binary)",
@@ -55,7 +55,8 @@ namespace Wiegand_Monitor{
                 "",
                 "Example, 26 bits (26A):",
                 "E1111111111110000000000000",
-                "0FFFFFFFFDDDDDDDDDDDDDDDD0",
+                "0FFFFFFFF00000000000000000",
+                "000000000DDDDDDDDDDDDDDDD0",
                 "0000000000000111111111111O",
             });
             // 

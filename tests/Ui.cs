@@ -30,17 +30,20 @@ namespace Wiegand_Monitor.Tests
         public static frmMain StartMain(bool newFolder = true)
         {
             if (newFolder)
-            {
-                string dir = Path.Combine(Path.GetTempPath(), "wm-" + Guid.NewGuid().ToString("N"));
-                Directory.CreateDirectory(dir);
-                Directory.SetCurrentDirectory(dir);
-                Thread.CurrentThread.CurrentUICulture = System.Globalization.CultureInfo.GetCultureInfo("en");
-            }
+                NewFolder();
             ClassUnit.customwiegandlist.Clear();
             frmMain main = new frmMain();
             main.Show();
             Application.DoEvents();
             return main;
+        }
+
+        public static void NewFolder()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "wm-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            Directory.SetCurrentDirectory(dir);
+            Thread.CurrentThread.CurrentUICulture = System.Globalization.CultureInfo.GetCultureInfo("en");
         }
 
         public static void PumpUntil(Func<bool> done, int milliseconds = 6000)
