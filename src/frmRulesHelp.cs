@@ -64,7 +64,7 @@ namespace Wiegand_Monitor{
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 15F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(560, 520);
+            this.ClientSize = new System.Drawing.Size(640, 520);
             this.Controls.Add(txtHelp);
             this.Font = new System.Drawing.Font("Courier New", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.Name = "frmRulesHelp";
