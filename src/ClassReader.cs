@@ -16,15 +16,15 @@ namespace Wiegand_Monitor
                 byteToRead = 0;
                 return false;
             }
-            port.BaudRate = 9600;
-            port.DataBits = 8;
-            port.StopBits = StopBits.One;
-            port.Parity = Parity.None;
             Byte[] dataBuff = new Byte[25];
             Byte[] sHeader = new Byte[] { 0xFF, 0xFF, 0xFF, 0x55 };
 
             try
             {
+                port.BaudRate = 9600;
+                port.DataBits = 8;
+                port.StopBits = StopBits.One;
+                port.Parity = Parity.None;
                 if (!port.IsOpen)
                     port.Open();
 

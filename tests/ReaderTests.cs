@@ -154,7 +154,7 @@ namespace Wiegand_Monitor.Tests
                     Ui.PumpUntil(() => status.Text == "Please select a COM port");
 
                     PortItem(main, name).PerformClick();
-                    pty.Unlink();
+                    pty.Unplug();
                     Ui.PumpUntil(() => PortItem(main, name) == null);
                     Assert.Equal("Please select a COM port", status.Text);
                     frmMain.comport.Close();

@@ -91,7 +91,7 @@ namespace Wiegand_Monitor.Tests
         [DllImport("libc")] static extern int close(int fd);
         [DllImport("libc")] static extern int symlink(string target, string link);
 
-        readonly int master;
+        int master;
         public readonly string SlavePath;
         string link;
 
@@ -111,9 +111,14 @@ namespace Wiegand_Monitor.Tests
             return link;
         }
 
-        public void Unlink()
+        /// <summary>Takes the reader away, as stopping the stand-in does: the link goes and the master end closes.</summary>
+        public void Unplug()
         {
-            File.Delete(link);
+            if (link != null)
+                File.Delete(link);
+            if (master >= 0)
+                close(master);
+            master = -1;
         }
 
         public void Write(byte[] bytes)
@@ -145,9 +150,7 @@ namespace Wiegand_Monitor.Tests
 
         public void Dispose()
         {
-            if (link != null)
-                File.Delete(link);
-            close(master);
+            Unplug();
         }
     }
 }
