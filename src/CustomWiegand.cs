@@ -19,7 +19,7 @@ namespace Wiegand_Monitor
         private ulong wiegandcode;
         private Regex regex1 = new Regex(@"^[01]*[eoEO][01]*$");
         private Regex regex2 = new Regex(@"^0*(1{8})*0*(C{1,8}|X{1,8})0*$|^0*(C{1,8}|X{1,8})0*(1{8})*0*$");
-        private Regex regex3 = new Regex(@"^0*(1{4})*0*(c{1,8}|x{1,4})0*$|^0*(c{1,4}|x{1,8})0*(1{4})*0*$");
+        private Regex regex3 = new Regex(@"^0*(1{4})*0*(c{1,8}|x{1,4})0*$|^0*(c{1,8}|x{1,4})0*(1{4})*0*$");
         private Regex regex4 = new Regex(@"^0*(B*|D*|F*|I*|R*|S*|Z*|b*|d*|f*|i*|r*|s*)0*$");
 
         #region Encode_Decode
@@ -46,6 +46,7 @@ namespace Wiegand_Monitor
         {
             this.wiegandcode = wiegandcode;
             var f = false;
+            Array.Clear(this.data, 0, this.data.Length);
 
             // The data array is copied to the ref outputs only on success, so callers keep their
             // old values after a failed check.
@@ -119,9 +120,8 @@ namespace Wiegand_Monitor
 
         protected ulong Select(int lowest, int length)
         {
-            // length must stay below 64, because 1uL << 64 wraps to a shift of 0 and gives a zero
-            // mask.
-            var m = (1uL << length) - 1 << lowest;
+            // A length of 64 takes every bit, because 1uL << 64 would wrap to a shift of 0.
+            var m = (length >= 64 ? ulong.MaxValue : (1uL << length) - 1) << lowest;
             return (this.wiegandcode & m) >> lowest;
         }
 
@@ -249,7 +249,7 @@ namespace Wiegand_Monitor
                     break;
             }
 
-            for (var l = reverselength / 2; l > unitlength; l /= 2)
+            for (var l = reverselength / 2; l >= unitlength; l /= 2)
             {
                 shifter = (shifter << l & ~m[i]) | (shifter >> l & m[i]);
                 i++;

@@ -81,6 +81,7 @@ namespace Wiegand_Monitor {
         public bool Decode(WiegandFormatInfo wiegandformat, ulong wiegandcode, ref ulong ID, ref ulong facilitycode, ref ulong issuenumber, ref ulong sitecode) {
             this.wiegandcode = wiegandcode;
             bool result = false;
+            Array.Clear(data, 0, data.Length);
 
             switch (wiegandformat.format.Substring(0, 3)) {
                 case "26A": result = Decode26A(); break;
@@ -105,8 +106,7 @@ namespace Wiegand_Monitor {
                     throw new SystemException("Wiegand format not define.");
             }
 
-            // Slots the decoder did not select keep what the last Encode or Decode left in them,
-            // so they are copied back stale.
+            // Slots the decoder did not select were cleared above, so they come back as 0.
             if (result) {
                 ID = data[0];
                 facilitycode = data[1];
@@ -140,8 +140,7 @@ namespace Wiegand_Monitor {
                 case "38B": return WiegandPartSplit("EOIFDE,1,1,3,12,20,1");
                 case "40A": return WiegandPartSplit("DC,32,8");
                 case "40B": return WiegandPartSplit("FDX,16,16,8");
-                // This split covers only 40 bits, while the 40C format info declares 48.
-                case "40C": return WiegandPartSplit("D,40");
+                case "40C": return WiegandPartSplit("D,48");
                 case "56A": return WiegandPartSplit("D,56");
                 case "64A": return WiegandPartSplit("D,64");
                 default:
@@ -505,7 +504,7 @@ namespace Wiegand_Monitor {
             return true;
         }
         private bool Decode40C() {
-            Select(0, 0, 40);
+            Select(0, 0, 48);
             // Accepts only the range that Encode40C allows. Codes above the decimal limit are
             // reported as invalid.
             return DataMaxCheck(0, 99999999999999);
@@ -569,9 +568,8 @@ namespace Wiegand_Monitor {
         protected ulong Select(int lowest, int length) {
             ulong temp;
 
-            // If length is 64, the shift count wraps to 0 and the mask becomes 0, so reading the
-            // whole 64 bits needs a caller that avoids this.
-            temp = ((1UL << length) - 1) << lowest;
+            // A length of 64 takes every bit, because C# would wrap the shift 1UL << 64 to 0.
+            temp = (length >= 64 ? ulong.MaxValue : ((1UL << length) - 1)) << lowest;
             return (wiegandcode & temp) >> lowest;
         }
         protected void Select(int index, int lowest, int length) {
@@ -590,9 +588,8 @@ namespace Wiegand_Monitor {
             temp = Select(lowest, count * 4);
             value = 0;
             for (int i=0; i<count; i++) {
-                // The nibble index starts at count rather than count-1, so it reads one nibble
-                // above the selected field.
-                value = value * 10 + ((temp >> (count - i) * 4) & 0xf);
+                // The highest nibble is the leading digit.
+                value = value * 10 + ((temp >> (count - i - 1) * 4) & 0xf);
             }
 
             return value;

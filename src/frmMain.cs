@@ -273,7 +273,7 @@ namespace Wiegand_Monitor
                     // day, and the hidden fifth column keeps the full date and time, which
                     // SaveFile writes out. The raw bits are left-padded to the received length so
                     // that leading zero bits still show.
-                    dgvCard.Rows.Insert(0, DateTime.Now.ToString("HH:mm:ss"), NumberOfBit, ClassUnit.CardNumber, Convert.ToString((long)ClassUnit.wiegandcode, 2).PadLeft(ClassUnit.numberofbitreceive, '0'), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")); //显示到记录表，显示时分秒，存储年月日时分秒
+                    dgvCard.Rows.Insert(0, DateTime.Now.ToString("HH:mm:ss"), NumberOfBit, ClassUnit.CardNumber, Convert.ToString((long)ClassUnit.wiegandcode, 2).PadLeft(ClassUnit.numberofbitreceive, '0'), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)); //显示到记录表，显示时分秒，存储年月日时分秒
                     for (int i = 1; i < dgvCard.Rows.Count; i++)
                     {
                         dgvCard.Rows[i].Selected = false;
@@ -921,8 +921,8 @@ namespace Wiegand_Monitor
             string logpath = Directory.GetCurrentDirectory() + @"\Rosslare\Wiegand Monitor\";
             string filename;
             string logstr;
-            filename = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-            logstr = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "    " + ClassUnit.numberofbitreceive + "    " + ClassUnit.CardNumber + "\t   " + Convert.ToString((long)ClassUnit.wiegandcode, 2).PadLeft(ClassUnit.numberofbitreceive, '0'); //仍然存储年月日时分秒
+            filename = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+            logstr = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "    " + ClassUnit.numberofbitreceive + "    " + ClassUnit.CardNumber + "\t   " + Convert.ToString((long)ClassUnit.wiegandcode, 2).PadLeft(ClassUnit.numberofbitreceive, '0'); //仍然存储年月日时分秒
 
             try
             {
@@ -990,9 +990,10 @@ namespace Wiegand_Monitor
             {
                 return;
             }
+            StreamReader sr = null;
             try
             {
-                StreamReader sr = new StreamReader("wiegand.rul");
+                sr = new StreamReader("wiegand.rul");
                 // The first line must begin with the header text written by SaveCustomFormat. The
                 // version suffix after the first 15 characters is not checked, so files from other
                 // versions still load.
@@ -1035,8 +1036,9 @@ namespace Wiegand_Monitor
             catch
             {
                 // Any parse error discards every format read so far, so a half-loaded list is
-                // never left in place.
+                // never left in place, and closes the file.
                 ClassUnit.customwiegandlist.Clear();                //出错就当没有自定义格式
+                if (sr != null) sr.Close();
             }
         }
 
@@ -1083,8 +1085,7 @@ namespace Wiegand_Monitor
             }
             catch
             { }
-            // The chosen name is remembered even if opening fails, because open and discard errors
-            // are swallowed.
+            // If opening fails, the error is shown and no port stays selected.
             comport.PortName = currentPortName = thisItem.Text;
             try
             {
@@ -1094,8 +1095,11 @@ namespace Wiegand_Monitor
                 }
                 comport.DiscardInBuffer();
             }
-            catch
-            { }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+                currentPortName = "";
+            }
 
             for (int i = 0; i < MenuCOM.DropDownItems.Count; i++)
             {
@@ -1103,7 +1107,7 @@ namespace Wiegand_Monitor
                 {
                     // Clicking the already-checked port unchecks it and clears currentPortName.
                     // The next timer1 tick then only shows the select-port prompt.
-                    if (!((ToolStripMenuItem)MenuCOM.DropDownItems[i]).Checked)
+                    if (!((ToolStripMenuItem)MenuCOM.DropDownItems[i]).Checked && currentPortName != "")
                     {
                         ((ToolStripMenuItem)MenuCOM.DropDownItems[i]).Checked = true;
                     }
@@ -1352,7 +1356,8 @@ namespace Wiegand_Monitor
                 if (sender.Equals(menus[i]))
                 {
                     // Both the formatting culture and the UI culture are switched. Only the UI
-                    // culture is saved and restored at startup.
+                    // culture is saved and restored at startup. Stored timestamps use the invariant
+                    // culture, so they stay Gregorian in any language.
                     Thread.CurrentThread.CurrentCulture = CultureInfo.GetCultureInfo(culturestrs[i]);
                     Thread.CurrentThread.CurrentUICulture = CultureInfo.GetCultureInfo(culturestrs[i]);
                     SetLanguage();

@@ -45,7 +45,8 @@ namespace Wiegand_Monitor.Tests
         public void RulesLikeBuiltInLayoutsCodeAsTheyDo()
         {
             foreach (var layout in new[] { new { rules = Rules26A, info = Wiegand.wiegand26A, id = 34567ul, fc = 12ul },
-                                           new { rules = Rules40A, info = Wiegand.wiegand40A, id = 0x01020304ul, fc = 0ul } })
+                                           new { rules = Rules40A, info = Wiegand.wiegand40A, id = 0x01020304ul, fc = 0ul },
+                                           new { rules = new List<string> { new string('D', 64) }, info = Wiegand.wiegand64A, id = 0xFEDCBA9876543210ul, fc = 0ul } })
             {
                 CustomWiegandFormatInfo custom = cw.GetInfo("custom", layout.info.totalbits, layout.rules);
                 ulong builtIn = new Wiegand().Encode(layout.info, layout.id, layout.fc, 0, 0);
@@ -64,6 +65,15 @@ namespace Wiegand_Monitor.Tests
             ulong id = 0, fc = 0, n = 0, s = 0;
             Assert.True(cw.Decode(custom, 0x312, ref id, ref fc, ref n, ref s));
             Assert.Equal(0x12ul, id);
+        }
+
+        [Fact]
+        public void DecodeGivesNoFieldLeftFromAnEarlierEncode()
+        {
+            cw.Encode(cw.GetInfo("26", 26, Rules26A), 34567, 12, 0, 0);
+            ulong id = 0, fc = 9, n = 9, s = 9;
+            Assert.True(cw.Decode(cw.GetInfo("40", 40, Rules40A), 0x010203040A, ref id, ref fc, ref n, ref s));
+            Assert.Equal(new[] { 0x01020304ul, 0ul, 0ul, 0ul }, new[] { id, fc, n, s });
         }
 
         [Fact]

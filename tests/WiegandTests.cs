@@ -26,7 +26,8 @@ namespace Wiegand_Monitor.Tests
         [InlineData("40B", 0x1234ul, 0xABCDul, 0ul, 0ul, 0xABCD123440ul)]
         [InlineData("32B", 0x11223344ul, 0ul, 0ul, 0ul, 0x44332211ul)]            // reversed bytes
         [InlineData("34B", 0x12345678ul, 0ul, 0ul, 0ul, 0x10ECA8642ul)]           // reversed 4-bit units
-        [InlineData("40C", 0xFFFFFFFFFFul, 0ul, 0ul, 0ul, 0xFFFFFFFFFFul)]        // decimal limited
+        [InlineData("40C", 0x10000000005ul, 0ul, 0ul, 0ul, 0x10000000005ul)]      // 48 bits, decimal limited
+        [InlineData("64A", 0xFEDCBA9876543210ul, 0ul, 0ul, 0ul, 0xFEDCBA9876543210ul)]
         public void EncodeDecodeAndSplitAgree(string name, ulong id, ulong facility, ulong issue, ulong site, ulong expected)
         {
             Wiegand w = new Wiegand();
@@ -41,7 +42,7 @@ namespace Wiegand_Monitor.Tests
             WiegandPart[] parts = new Wiegand().Split(Layout(name), code);
             Assert.Equal(new[] { id, facility, issue, site },
                 new[] { WiegandPartType.ID, WiegandPartType.FacilityCode, WiegandPartType.IssueNumber, WiegandPartType.SiteCode }.Select(t => PartData(parts, t)));
-            Assert.Equal(name == "40C" ? 40 : Layout(name).totalbits, parts.Sum(p => p.length));
+            Assert.Equal(Layout(name).totalbits, parts.Sum(p => p.length));
         }
 
         [Theory]
@@ -56,6 +57,16 @@ namespace Wiegand_Monitor.Tests
             ulong i = 7, f = 7, n = 7, s = 7;
             Assert.False(new Wiegand().Decode(Layout(name), code, ref i, ref f, ref n, ref s));
             Assert.Equal(new[] { 7ul, 7ul, 7ul, 7ul }, new[] { i, f, n, s });
+        }
+
+        [Fact]
+        public void DecodeGivesNoFieldLeftFromAnEarlierCall()
+        {
+            Wiegand w = new Wiegand();
+            w.Encode(Layout("26A"), 34567, 12, 0, 0);
+            ulong i = 0, f = 9, n = 9, s = 9;
+            Assert.True(w.Decode(Layout("32A"), 0x11223344, ref i, ref f, ref n, ref s));
+            Assert.Equal(new[] { 0x11223344ul, 0ul, 0ul, 0ul }, new[] { i, f, n, s });
         }
 
         [Fact]
