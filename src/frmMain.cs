@@ -1133,10 +1133,10 @@ namespace Wiegand_Monitor
         {
             // timer1 is restored to its earlier state rather than forced on, so a paused reader
             // stays paused across a refresh.
-            bool bAppend = timer1.Enabled;
+            bool bTimer1Enabled = timer1.Enabled;
             timer1.Enabled = false;
             RefreshCOMmenu();
-            timer1.Enabled = bAppend;
+            timer1.Enabled = bTimer1Enabled;
         }
 
         /// <summary>
@@ -1159,26 +1159,25 @@ namespace Wiegand_Monitor
         private void RefreshCOMmenu()
         {
             string[] COMportListNew = System.IO.Ports.SerialPort.GetPortNames();
-            bool bDiff = true;
-            // bDiff is true when the lists are the same, despite its name. The menu is rebuilt
-            // only when the length or any name differs.
+            bool bSame = true;
+            // The menu is rebuilt only when the length or any name differs.
             if (COMportListNew.Length != COMportList.Length)        //列表数不相同
             {
-                bDiff = false;
+                bSame = false;
             }
-            if (bDiff)
+            if (bSame)
             {
                 for (int i = 0; i < COMportListNew.Length; i++)     //列表数相同，比较内容是否相同
                 {
                     if (COMportListNew[i] != COMportList[i])
                     {
-                        bDiff = false;
+                        bSame = false;
                         break;
                     }
                 }
             }
 
-            if (!bDiff)
+            if (!bSame)
             {
                 MenuCOM.DropDownItems.Clear();
                 COMportList = System.IO.Ports.SerialPort.GetPortNames();
