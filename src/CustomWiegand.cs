@@ -45,14 +45,13 @@ namespace Wiegand_Monitor
         public bool Decode(CustomWiegandFormatInfo customwiegandformat, ulong wiegandcode, ref ulong ID, ref ulong facilitycode, ref ulong issuenumber, ref ulong sitecode)
         {
             this.wiegandcode = wiegandcode;
-            var f = false;
             Array.Clear(this.data, 0, this.data.Length);
 
             // The data array is copied to the ref outputs only on success, so callers keep their
             // old values after a failed check.
-            f = this.DecodeRule(customwiegandformat.rules);
+            var result = this.DecodeRule(customwiegandformat.rules);
 
-            if (f)
+            if (result)
             {
                 ID = this.data[0];
                 facilitycode = this.data[1];
@@ -60,7 +59,7 @@ namespace Wiegand_Monitor
                 sitecode = this.data[3];
             }
 
-            return f;
+            return result;
         }
 
         protected bool DataBitsCheck(int index, int bits)
@@ -186,16 +185,16 @@ namespace Wiegand_Monitor
             {
                 throw new Exception("Coding Error.");
             }
-            // Swap masks for halves of 32, 16, 8, 4, 2 and 1 bits, in that order; m[i] lines up
-            // with l = 32 >> i.
-            ulong[] m = { 0xffffffff, 0xffff0000ffff, 0xff00ff00ff00ff, 0xf0f0f0f0f0f0f0f, 0x3333333333333333, 0x5555555555555555 };
+            // Swap masks for halves of 32, 16, 8, 4, 2 and 1 bits, in that order; mask[i] lines
+            // up with unit = 32 >> i.
+            ulong[] mask = { 0xffffffff, 0xffff0000ffff, 0xff00ff00ff00ff, 0xf0f0f0f0f0f0f0f, 0x3333333333333333, 0x5555555555555555 };
             var i = 0;
 
             // Swaps the halves down to unitlength, which reverses the order of the units inside
             // the 64-bit word. Example: with unitlength 8 the bytes are reversed.
-            for (var l = 32; l >= unitlength; l /= 2)
+            for (var unit = 32; unit >= unitlength; unit /= 2)
             {
-                this.wiegandcode = ((this.wiegandcode << l) & ~m[i]) | ((this.wiegandcode >> l) & m[i]);
+                this.wiegandcode = ((this.wiegandcode << unit) & ~mask[i]) | ((this.wiegandcode >> unit) & mask[i]);
                 i++;
             }
         }
@@ -217,7 +216,7 @@ namespace Wiegand_Monitor
                 shifter >>= lowestbit;
             }
 
-            ulong[] m = { 0xffffffff, 0xffff0000ffff, 0xff00ff00ff00ff, 0xf0f0f0f0f0f0f0f, 0x3333333333333333, 0x5555555555555555 };
+            ulong[] mask = { 0xffffffff, 0xffff0000ffff, 0xff00ff00ff00ff, 0xf0f0f0f0f0f0f0f, 0x3333333333333333, 0x5555555555555555 };
             var i = 0;
 
             // Picks the starting mask to match reverselength. Other lengths start at the 32-bit
@@ -249,9 +248,9 @@ namespace Wiegand_Monitor
                     break;
             }
 
-            for (var l = reverselength / 2; l >= unitlength; l /= 2)
+            for (var unit = reverselength / 2; unit >= unitlength; unit /= 2)
             {
-                shifter = (shifter << l & ~m[i]) | (shifter >> l & m[i]);
+                shifter = (shifter << unit & ~mask[i]) | (shifter >> unit & mask[i]);
                 i++;
             }
 
@@ -262,19 +261,19 @@ namespace Wiegand_Monitor
         {
             // Folds the masked bits down to one parity bit: 1 when the number of set bits is odd,
             // so with the bit added the total comes out even.
-            var cells = this.wiegandcode & module;
+            var parity = this.wiegandcode & module;
 
-            cells ^= cells >> 32;
-            cells ^= cells >> 16;
-            cells ^= cells >> 8;
-            cells ^= cells >> 4;
-            cells ^= cells >> 2;
-            cells ^= cells >> 1;
-            cells &= 1;
+            parity ^= parity >> 32;
+            parity ^= parity >> 16;
+            parity ^= parity >> 8;
+            parity ^= parity >> 4;
+            parity ^= parity >> 2;
+            parity ^= parity >> 1;
+            parity &= 1;
 
             // Assumes the parity position is still 0; uses addition, so a 1 already there would
             // carry into higher bits.
-            this.wiegandcode += cells << offset;
+            this.wiegandcode += parity << offset;
         }
 
         protected void AddEvenCheck(int lowestbit, int modellength, int offset)
@@ -285,20 +284,20 @@ namespace Wiegand_Monitor
 
         protected void AddOddCheck(ulong module, int offset)
         {
-            var cells = this.wiegandcode & module;
+            var parity = this.wiegandcode & module;
 
-            cells ^= cells >> 32;
-            cells ^= cells >> 16;
-            cells ^= cells >> 8;
-            cells ^= cells >> 4;
-            cells ^= cells >> 2;
-            cells ^= cells >> 1;
+            parity ^= parity >> 32;
+            parity ^= parity >> 16;
+            parity ^= parity >> 8;
+            parity ^= parity >> 4;
+            parity ^= parity >> 2;
+            parity ^= parity >> 1;
             // Inverts the fold result, so the set-bit count including the parity bit comes out
             // odd.
-            cells ^= 1uL;
-            cells &= 1;
+            parity ^= 1uL;
+            parity &= 1;
 
-            this.wiegandcode += cells << offset;
+            this.wiegandcode += parity << offset;
         }
 
         protected void AddOddCheck(int lowestbit, int modellength, int offset)
@@ -309,19 +308,19 @@ namespace Wiegand_Monitor
 
         protected bool CheckEven(ulong module, int offset)
         {
-            var cells = this.wiegandcode & module;
+            var parity = this.wiegandcode & module;
 
-            cells ^= cells >> 32;
-            cells ^= cells >> 16;
-            cells ^= cells >> 8;
-            cells ^= cells >> 4;
-            cells ^= cells >> 2;
-            cells ^= cells >> 1;
-            cells &= 1;
+            parity ^= parity >> 32;
+            parity ^= parity >> 16;
+            parity ^= parity >> 8;
+            parity ^= parity >> 4;
+            parity ^= parity >> 2;
+            parity ^= parity >> 1;
+            parity &= 1;
 
             // The mask must not include the parity position itself, or the bit would count toward
             // its own value.
-            return ((this.wiegandcode >> offset) & 1) == cells;
+            return ((this.wiegandcode >> offset) & 1) == parity;
         }
 
         protected bool CheckEven(int lowestbit, int modellength, int offset)
@@ -332,18 +331,18 @@ namespace Wiegand_Monitor
 
         protected bool CheckOdd(ulong module, int offset)
         {
-            var cells = this.wiegandcode & module;
+            var parity = this.wiegandcode & module;
 
-            cells ^= cells >> 32;
-            cells ^= cells >> 16;
-            cells ^= cells >> 8;
-            cells ^= cells >> 4;
-            cells ^= cells >> 2;
-            cells ^= cells >> 1;
-            cells ^= 1uL;
-            cells &= 1;
+            parity ^= parity >> 32;
+            parity ^= parity >> 16;
+            parity ^= parity >> 8;
+            parity ^= parity >> 4;
+            parity ^= parity >> 2;
+            parity ^= parity >> 1;
+            parity ^= 1uL;
+            parity &= 1;
 
-            return ((this.wiegandcode >> offset) & 1) == cells;
+            return ((this.wiegandcode >> offset) & 1) == parity;
         }
 
         protected bool CheckOdd(int lowestbit, int modellength, int offset)
@@ -419,12 +418,12 @@ namespace Wiegand_Monitor
             short sum = 0;
             // Reads whole bytes upward from lowestbit. The sum is 8-bit modular. Example: 0xF0 +
             // 0x20 gives 0x10.
-            var memo = this.wiegandcode >> lowestbit;
+            var value = this.wiegandcode >> lowestbit;
 
             for (var i = 0; i < bytes; i++)
             {
-                sum += (byte)(memo & 0xff);
-                memo >>= 8;
+                sum += (byte)(value & 0xff);
+                value >>= 8;
             }
 
             return (byte)(sum & 0xff);
@@ -433,12 +432,12 @@ namespace Wiegand_Monitor
         protected byte CalChecksum_harfbyte(int lowestbit, int harfbytes)
         {
             short sum = 0;
-            var memo = this.wiegandcode >> lowestbit;
+            var value = this.wiegandcode >> lowestbit;
 
             for (var i = 0; i < harfbytes; i++)
             {
-                sum += (byte)(memo & 0xf);
-                memo >>= 4;
+                sum += (byte)(value & 0xf);
+                value >>= 4;
             }
 
             return (byte)(sum & 0xff);
@@ -446,31 +445,31 @@ namespace Wiegand_Monitor
 
         protected byte CalCheckXor(int lowestbit, int bytes)
         {
-            var memo = this.wiegandcode >> lowestbit;
+            var value = this.wiegandcode >> lowestbit;
             // Masks first so no bits above the range fall into the XOR fold. 8 * bytes must stay
             // below 64.
-            memo &= ((((ulong)1) << (8 * bytes)) - 1);
+            value &= ((((ulong)1) << (8 * bytes)) - 1);
 
-            memo ^= memo >> 32;
-            memo ^= memo >> 16;
+            value ^= value >> 32;
+            value ^= value >> 16;
             // After the folds the low byte holds the XOR of all bytes in the range.
-            memo ^= memo >> 8;
+            value ^= value >> 8;
 
-            return (byte)(memo & 0xff);
+            return (byte)(value & 0xff);
         }
 
         protected byte CalCheckXor_harfbyte(int lowestbit, int harfbytes)
         {
-            var memo = this.wiegandcode >> lowestbit;
-            memo &= ((((ulong)1) << (4 * harfbytes)) - 1);
+            var value = this.wiegandcode >> lowestbit;
+            value &= ((((ulong)1) << (4 * harfbytes)) - 1);
 
-            memo ^= memo >> 32;
-            memo ^= memo >> 16;
-            memo ^= memo >> 8;
-            memo ^= memo >> 4;
+            value ^= value >> 32;
+            value ^= value >> 16;
+            value ^= value >> 8;
+            value ^= value >> 4;
 
             // Folds down to a nibble: the XOR of every half byte in the range.
-            return (byte)(memo & 0xf);
+            return (byte)(value & 0xf);
         }
 
         protected ulong ReverseData(ulong value, int unitlength, int count)
@@ -519,24 +518,23 @@ namespace Wiegand_Monitor
 
             // Bits
             var bitsformat = format[0].ToArray<char>();
-            var bits = bitsformat.Length;
+            var count = bitsformat.Length;
 
-            // Format bits
-            var i = 0;
-            for (var k = 1; k <= bits; k++)
+            // Format bits: the total width, the sum of all part lengths
+            var totalbits = 0;
+            for (var k = 1; k <= count; k++)
             {
-                // i is the total width, the sum of all part lengths.
-                i += Convert.ToInt32(format[k]);
+                totalbits += Convert.ToInt32(format[k]);
             }
 
             // Remain bits
-            var remainbits = i;
+            var remainbits = totalbits;
 
             // Parts
-            var parts = new WiegandPart[bits];
+            var parts = new WiegandPart[count];
 
             // Split parts
-            for (var j = 0; j < bits; j++)
+            for (var j = 0; j < count; j++)
             {
                 // Type
                 var type = WiegandPartType.Bit0;
@@ -639,7 +637,7 @@ namespace Wiegand_Monitor
                 remainbits -= length;
 
                 // Add part
-                parts[j] = new WiegandPart(type, i, this.wiegandcode, remainbits, length);
+                parts[j] = new WiegandPart(type, totalbits, this.wiegandcode, remainbits, length);
 
                 // Convert split data
                 if (bitsformat[j] == 'B')
