@@ -87,10 +87,10 @@ namespace Wiegand_Monitor
             this.heighestbit = lowestbit + length - 1;
             this.lowestbit = lowestbit;
             this.length = length;
-            // A length of 64 takes the whole value, because C# masks the shift count of 1L << 64
+            // A length of 64 takes the whole value, because C# masks the shift count of 1UL << 64
             // to 0, and the mask built from it would then be 0. Otherwise the mask keeps length
             // bits above lowestbit. For example, lowestbit 1 with length 16 keeps bits 1 to 16.
-            this.data = (UInt64)(length == 64 ? (long)(wiegand) : ((long)(wiegand >> lowestbit)) & ((1L << length) - 1));
+            this.data = length == 64 ? wiegand : (wiegand >> lowestbit) & ((1UL << length) - 1);
         }
     }
 

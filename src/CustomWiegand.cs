@@ -64,8 +64,8 @@ namespace Wiegand_Monitor
 
         protected bool DataBitsCheck(int index, int bits)
         {
-            // The guard on 64 avoids 1L << 64, which C# masks to a shift of 0.
-            return bits >= 64 || this.data[index] < (ulong)(1L << bits);
+            // The guard on 64 avoids 1uL << 64, which C# masks to a shift of 0.
+            return bits >= 64 || this.data[index] < (1uL << bits);
         }
 
         protected bool DataMaxCheck(int index, ulong max)
@@ -211,7 +211,7 @@ namespace Wiegand_Monitor
             {
                 // Takes the field out of the code and keeps it right-aligned in shifter, so it can
                 // be reversed and put back.
-                shifter = this.wiegandcode & (((1uL) << reverselength) - 1) << lowestbit;
+                shifter = this.wiegandcode & ((1uL << reverselength) - 1) << lowestbit;
                 this.wiegandcode ^= shifter;
                 shifter >>= lowestbit;
             }
@@ -363,7 +363,7 @@ namespace Wiegand_Monitor
                 checksum = this.CalCheckSum(lowestbit, count);
             }
             // Keeps only the low bitofsum bits of the 8-bit sum before it is put at offset.
-            checksum &= (((ulong)1) << bitofsum) - 1;
+            checksum &= (1uL << bitofsum) - 1;
             this.wiegandcode |= checksum << offset;
         }
 
@@ -378,7 +378,7 @@ namespace Wiegand_Monitor
             {
                 checkxor = this.CalCheckXor(lowestbit, count);
             }
-            checkxor &= (((ulong)1) << bitofsum) - 1;
+            checkxor &= (1uL << bitofsum) - 1;
             this.wiegandcode |= checkxor << offset;
         }
 
@@ -393,9 +393,9 @@ namespace Wiegand_Monitor
             {
                 checksum = this.CalCheckSum(lowestbit, count);
             }
-            checksum &= (((ulong)1) << bitofsum) - 1;
+            checksum &= (1uL << bitofsum) - 1;
             // Compares only bitofsum bits taken from offset.
-            return (((long)(this.wiegandcode >> offset) & ((1L << bitofsum) - 1)) == (long)checksum);
+            return ((this.wiegandcode >> offset) & ((1uL << bitofsum) - 1)) == checksum;
         }
 
         protected bool CheckXor(int lowestbit, bool isHarfByte, int count, int offset, int bitofsum)
@@ -409,8 +409,8 @@ namespace Wiegand_Monitor
             {
                 checkxor = this.CalCheckXor(lowestbit, count);
             }
-            checkxor &= (((ulong)1) << bitofsum) - 1;
-            return (((long)(this.wiegandcode >> offset) & ((1L << bitofsum) - 1)) == (long)checkxor);
+            checkxor &= (1uL << bitofsum) - 1;
+            return ((this.wiegandcode >> offset) & ((1uL << bitofsum) - 1)) == checkxor;
         }
 
         protected byte CalCheckSum(int lowestbit, int bytes)
@@ -448,7 +448,7 @@ namespace Wiegand_Monitor
             var value = this.wiegandcode >> lowestbit;
             // Masks first so no bits above the range fall into the XOR fold. 8 * bytes must stay
             // below 64.
-            value &= ((((ulong)1) << (8 * bytes)) - 1);
+            value &= ((1uL << (8 * bytes)) - 1);
 
             value ^= value >> 32;
             value ^= value >> 16;
@@ -461,7 +461,7 @@ namespace Wiegand_Monitor
         protected byte CalCheckXor_harfbyte(int lowestbit, int harfbytes)
         {
             var value = this.wiegandcode >> lowestbit;
-            value &= ((((ulong)1) << (4 * harfbytes)) - 1);
+            value &= ((1uL << (4 * harfbytes)) - 1);
 
             value ^= value >> 32;
             value ^= value >> 16;
@@ -480,7 +480,7 @@ namespace Wiegand_Monitor
             {
                 // First unit taken (lowest) ends up highest. Example: 0x1234 with unitlength 4 and
                 // count 4 gives 0x4321.
-                reversevalue = (reversevalue << unitlength) + ((value) & ((((ulong)1) << unitlength) - 1));
+                reversevalue = (reversevalue << unitlength) + (value & ((1uL << unitlength) - 1));
                 value >>= unitlength;
             }
 
@@ -990,7 +990,7 @@ namespace Wiegand_Monitor
             {
                 if (cells[i] == '1')
                 {
-                    module += ((ulong)1) << (bits - i - 1);
+                    module += 1uL << (bits - i - 1);
                     // A '1' at bit 0 leaves firstPosition at 0, so a later '1' would take its
                     // place.
                     if (firstPosition == 0)
@@ -1131,7 +1131,7 @@ namespace Wiegand_Monitor
             {
                 if (cells[i] == '1')
                 {
-                    module += ((ulong)1) << (bits - i - 1);
+                    module += 1uL << (bits - i - 1);
                     if (firstPosition == 0)
                     {
                         firstPosition = bits - i - 1;

@@ -519,10 +519,9 @@ namespace Wiegand_Monitor {
         }
 
         protected bool DataBitsCheck(int index, int bits) {
-            // For 64 or more bits every ulong fits. The early return also avoids 1L << 64, which
-            // C# would wrap to a shift by 0. The cast means that for bits equal to 63 the bound
-            // becomes 2^63.
-            return (bits >= 64) || (data[index] < (ulong)(1L << bits));
+            // For 64 or more bits every ulong fits. The early return also avoids 1UL << 64, which
+            // C# would wrap to a shift by 0.
+            return (bits >= 64) || (data[index] < (1UL << bits));
         }
         protected bool DataMaxCheck(int index, ulong max) {
             return data[index] <= max;
@@ -798,7 +797,7 @@ namespace Wiegand_Monitor {
 
             // Reads the stored check field at offset, masked to the same width, and compares it
             // with the recomputed value.
-            return ((long)(wiegandcode >> offset) & ((1L << bitofsum) - 1L)) == (long)bytesum;
+            return ((wiegandcode >> offset) & ((1UL << bitofsum) - 1)) == bytesum;
         }
         protected bool CheckXor(int lowestbit, bool isHarfByte, int count, int offset, int bitofsum) {
             ulong bytexor;
@@ -812,7 +811,7 @@ namespace Wiegand_Monitor {
 
             bytexor &= (1UL << bitofsum) - 1;
 
-            return ((long)(wiegandcode >> offset) & ((1L << bitofsum) - 1L)) == (long)bytexor;
+            return ((wiegandcode >> offset) & ((1UL << bitofsum) - 1)) == bytexor;
         }
         protected byte CalCheckSum(int lowestbit, int bytes) {
             short bytesum = 0;
@@ -885,7 +884,6 @@ namespace Wiegand_Monitor {
             return temp;
         }
         protected WiegandPart[] WiegandPartSplit(string splitformat) {
-            string format = splitformat;
             string[] tokens;
             char[] partformat;
             int length;
@@ -896,7 +894,7 @@ namespace Wiegand_Monitor {
             WiegandPartType parttype;
             int partbits;
 
-            tokens = format.Split(',');
+            tokens = splitformat.Split(',');
             partformat = tokens[0].ToArray();
             length = partformat.Length;
 

@@ -45,7 +45,7 @@ namespace Wiegand_Monitor{
             if (ClassUnit.selectedCustomIndex != -1)
             {
                 CustomWiegandFormatInfo x = ClassUnit.customwiegandlist[ClassUnit.selectedCustomIndex];
-                nudBits.Value = (Decimal)x.totalbits;
+                nudBits.Value = x.totalbits;
                 txtDescript.Text = x.format;
                 foreach (string rule in x.rules) dgvRules.Rows.Add(rule);
             }
