@@ -1049,7 +1049,7 @@ namespace Wiegand_Monitor
         {
             StreamWriter sw = new StreamWriter("wiegand.rul");
             // The header must begin with the 15-character prefix that LoadCustomFormat checks.
-            sw.WriteLine("Wiegand Monitor V2.2.2");           //文件头和版本
+            sw.WriteLine("Wiegand Monitor " + ClassUnit.version);           //文件头和版本
             sw.WriteLine(ClassUnit.customwiegandlist.Count);
             foreach (var item in ClassUnit.customwiegandlist)       //每条记录
             {
