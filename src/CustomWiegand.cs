@@ -800,9 +800,9 @@ namespace Wiegand_Monitor
                         var moduletemp = rulemodules[j];
                         rulemodules[j] = rulemodules[j + 1];
                         rulemodules[j + 1] = moduletemp;
-                        var re = sortedrules[j];
+                        var ruletemp = sortedrules[j];
                         sortedrules[j] = sortedrules[j + 1];
-                        sortedrules[j + 1] = re;
+                        sortedrules[j + 1] = ruletemp;
                     }
                 }
             }
